@@ -213,9 +213,9 @@ namespace GALVEFEN.RDP
 
                     sMiles = "130";
 
-                    // A packet is accepted if byte 0 is '[' or byte 261 is ']'. Any other packet
-                    // ends the loop.
-                    if (UsbCmds.bInBuf[0] == '[' || UsbCmds.bInBuf[261] == ']')
+                    // A packet is accepted if byte 0 is '[' or its last byte, 260, is ']'. Any
+                    // other packet ends the loop.
+                    if (UsbCmds.bInBuf[0] == '[' || UsbCmds.bInBuf[260] == ']')
                     {
                         sMiles = "150";
                         

@@ -23,7 +23,7 @@ namespace GALVEFEN.RDP
 
         private int iIOBufSize;
 
-        private string sConn = "Data Source=dbserver.example; Initial Catalog=SalesProductionBom; Persist Security Info=True;User ID=dbuser;Password=<password>;";
+        private string sConn = Properties.Settings.Default.SalesProductionBomConnectionString;
         private string sMiles = "000";
     
         private tData.tConfig Config;
@@ -456,6 +456,9 @@ namespace GALVEFEN.RDP
                 sMiles = "113";
 
                 this.Refresh();
+                // The wait below ends on any status other than Busy or NA, so the status left by
+                // an earlier read is reset first.
+                UsbCmds.UsbMsgStatus = tUSBCmds.eMsgStatus.NA;
                 Thread thrdGetHeader = new Thread(new ThreadStart(UsbCmds.GetConfig));
 
                 // Later reads start the worker at once; the first read starts it inside the wait
@@ -645,7 +648,7 @@ namespace GALVEFEN.RDP
             Int32 iRetVal = 0;
 
             // A positive return means the command failed.
-            iRetVal = UsbCmds.CmdSendOneByteCommand((Int16)tData.eUSBCmdValMode.ExitTime);
+            iRetVal = UsbCmds.CmdSendOneByteCommand((byte)tData.eUSBCmdValMode.ExitTime);
 
             if (iRetVal > 0)
             {
@@ -837,7 +840,7 @@ namespace GALVEFEN.RDP
         {
             Int32 iRetVal = 0;
 
-            iRetVal = UsbCmds.CmdSendOneByteCommand((Int16)tData.eUSBCmdValMode.StartMode);
+            iRetVal = UsbCmds.CmdSendOneByteCommand((byte)tData.eUSBCmdValMode.StartMode);
             
             if (iRetVal > 0)
             {
@@ -862,7 +865,7 @@ namespace GALVEFEN.RDP
             btnStartStopClockRd.Visible = false;
             timer1.Enabled = false;
 
-            iRetVal = UsbCmds.CmdSendOneByteCommand((Int16)tData.eUSBCmdValRead.FinishedRead);
+            iRetVal = UsbCmds.CmdSendOneByteCommand((byte)tData.eUSBCmdValRead.FinishedRead);
 
             if (iRetVal > 0)
             {

@@ -72,6 +72,7 @@ namespace GALVEFEN.RDP
             fConnected = true;
             strUSBConnectionId = comboBox_Device.Text;
             UsbDevice.sDeviceId = comboBox_Device.Text;
+            UsbDevice.uiSelectedDeviceIdx = (uint)comboBox_Device.SelectedIndex;
 
             cmdOk.Visible = true;
 
@@ -149,7 +150,7 @@ namespace GALVEFEN.RDP
                     {
                         iUsbStatus = SIUSBXP.SI_GetProductString(j, DevString, 0);
                         strTemp = Convert.ToString(DevString);
-                        comboBox_Device.Items.Insert((int)j, DevString);
+                        comboBox_Device.Items.Insert((int)j, strTemp);
                         comboBox_Device.Text = strTemp;
                         strDevice[j] = strTemp;
                     }

@@ -62,6 +62,22 @@ namespace GALVEFEN.RDP
             public eError Error;
         }
 
+        /// <summary> One-byte USB commands that start and end the device's time mode. </summary>
+        public enum eUSBCmdValMode
+        {
+            /// <summary> Leave time mode. </summary>
+            ExitTime = 'E',
+            /// <summary> Start time mode: the device then answers each clock read. </summary>
+            StartMode = 'S'
+        }
+
+        /// <summary> One-byte USB command that ends a series of reads. </summary>
+        public enum eUSBCmdValRead
+        {
+            /// <summary> Stop the clock reads. </summary>
+            FinishedRead = 'F'
+        }
+
         /// <summary> RDP error enumeration. </summary>
         public enum eError
         {

@@ -16,7 +16,8 @@ namespace GALVEFEN.RDP
 			Blue = 3,
 			Yellow = 4,
 			Reset = 5,
-			Fail = 6
+			Fail = 6,
+			NotStarted = 7
 		}
 
 		public enum eOffloadType
@@ -98,10 +99,11 @@ namespace GALVEFEN.RDP
 		public tUsbDevice UsbDevice;
 
 		/// <summary>
-		/// UsbDevice is not set here; it must be assigned before any method that opens the device.
+		/// Every method that opens the device opens the one _Usb names.
 		/// </summary>
 		public tUSBCmds(tUsbDevice _Usb)
 		{
+			UsbDevice = _Usb;
 			Error = tData.eError.None;
 		}
 

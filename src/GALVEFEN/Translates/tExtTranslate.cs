@@ -1631,14 +1631,14 @@ namespace GALVEFEN.Translates
         /// </summary>
         public tExtTranslate(string _InputFile, string _OutputFile, string _LowFreq)
         {
-            CrunchFileData(_InputFile, _OutputFile);
             sLowFreq = _LowFreq;
+            CrunchFileData(_InputFile, _OutputFile);
         }
 
         public tExtTranslate(string _InputFile, string _OutputFile)
         {
-            CrunchFileData(_InputFile, _OutputFile);
             sLowFreq = "0";
+            CrunchFileData(_InputFile, _OutputFile);
         }
 
         /// <summary>
