@@ -572,6 +572,8 @@ namespace GALVEFEN.RDP
             sMiles = "009";
 
             txtSite.Text = Config.sSite;
+            txtSite.Visible = true;
+            lblSite.Visible = true;
             txtBxSerPrefix.Text = Config.sSerialPrefix;
             txtBxSerPrefix.Visible = true;
             txtSerNum.Text = Config.sSerialNumber;

@@ -133,10 +133,10 @@ namespace GALVEFEN.RDP
             {
                 RdpSerPort.PortName = Pt.GetSavedPort(sDefaultPort);
 
-                PortList.strLastPortUsed = RdpSerPort.PortName;
+                PortList.strLastPortUsed = RdpSerPort.PortName.Replace("COM", "");
 
-                // The saved port must be a bare number such as "3". Anything else, or a number
-                // outside 1-99, falls back to port 1.
+                // The saved port's number, such as "3", must be 1-99; anything else falls back to
+                // port 1.
                 int iNum = System.Convert.ToInt32(PortList.strLastPortUsed);
                 if (iNum < 1 || iNum > 99)
                 {

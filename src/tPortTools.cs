@@ -19,8 +19,8 @@ namespace GALVEFEN.RDP
 
             PortList = new tComPortList();
 
-            RegistryPermission regPerm=new RegistryPermission(RegistryPermissionAccess.Read
-            |RegistryPermissionAccess.Write,"HKEY_CURRENT_USER\\Software\\0");
+            // AllAccess: Mono refuses a combination such as Read | Write here.
+            RegistryPermission regPerm=new RegistryPermission(RegistryPermissionAccess.AllAccess,"HKEY_CURRENT_USER\\Software\\0");
             // The key chain is opened writable and CreateSubKey creates any missing level, so even
             // reading the port creates the keys.
             RegistryKey reg= Registry.CurrentUser.OpenSubKey("Software",true);
@@ -64,8 +64,7 @@ namespace GALVEFEN.RDP
             PortList = new tComPortList();
             frmCP.serPorts = PortList;
 
-            RegistryPermission regPerm = new RegistryPermission(RegistryPermissionAccess.Read
-            | RegistryPermissionAccess.Write, "HKEY_CURRENT_USER\\Software\\0");
+            RegistryPermission regPerm = new RegistryPermission(RegistryPermissionAccess.AllAccess, "HKEY_CURRENT_USER\\Software\\0");
             RegistryKey reg = Registry.CurrentUser.OpenSubKey("Software", true);
             RegistryKey subKey = reg.CreateSubKey("Advanced Telemetry Systems, Inc");
             RegistryKey compkey = subKey.CreateSubKey(strAppName);
