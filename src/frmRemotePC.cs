@@ -79,8 +79,8 @@ namespace GALVEFEN.RDP
                 RdpSerPort = new SerialPort(sDefaultPort, (Int32)57600, Parity.None, 8, StopBits.One);
             }
             //** create a key value pair data with "GALVEFEN RDP1000" in registry.
-            RegistryPermission p1 = new RegistryPermission(RegistryPermissionAccess.Read
-                | RegistryPermissionAccess.Write, "HKEY_CURRENT_USER\\Software\\" + "0");
+            // AllAccess: Mono refuses a combination such as Read | Write here.
+            RegistryPermission p1 = new RegistryPermission(RegistryPermissionAccess.AllAccess, "HKEY_CURRENT_USER\\Software\\" + "0");
 
             RegistryKey rkCU = Registry.CurrentUser.OpenSubKey("Software", true);
 

@@ -9,15 +9,21 @@ namespace GALVEFEN.RDP.Tests
     /// <summary>
     /// Factory mode and the detection table, through LINQ to SQL against the stand-in SQL Server.
     /// </summary>
-    public class DatabaseTests
+    public class DatabaseTests : IDisposable
     {
         private const string csFirmware = "RDP1000 DATA PLATFORM 02.10";
+        private readonly string sDevices;
 
         public DatabaseTests()
         {
             TestEnv.UseDatabases();
-            string sDevices = Ui.NewDevices();
+            sDevices = Ui.NewDevices();
             Ui.AddDevice(sDevices, "Dev-A", "25014", csFirmware, new byte[] { 2 }, new byte[0], new byte[0]);
+        }
+
+        public void Dispose()
+        {
+            System.IO.Directory.Delete(sDevices, true);
         }
 
         private static System.Data.Linq.Table<tRDP1000Device> Production()

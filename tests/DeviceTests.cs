@@ -12,7 +12,7 @@ namespace GALVEFEN.RDP.Tests
     /// <summary>
     /// The device jobs, through the program's screens and tUSBCmds against simulated devices.
     /// </summary>
-    public class DeviceTests
+    public class DeviceTests : IDisposable
     {
         private const string csFirmware2 = "RDP1000 DATA PLATFORM 02.10";
         private readonly string sDevices;
@@ -28,6 +28,11 @@ namespace GALVEFEN.RDP.Tests
             bPageZero2[100] = 0x5A;
             Ui.AddDevice(sDevices, "Dev-A", "25014", csFirmware2, bPageZero2, Ui.Bytes(1000, 1), Ui.Bytes(300, 2), -3600);
             Ui.AddDevice(sDevices, "Dev-B", "24201", "RDP1000 DATA PLATFORM 00.90", new byte[256], new byte[0], Ui.Bytes(512, 3));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(sDevices, true);
         }
 
         private static tUsbDevice Device(uint _Index)

@@ -12,7 +12,7 @@ namespace GALVEFEN.RDP.Tests
     /// <summary>
     /// Translation of receiver data to CSV, and the filter and detection-line rules.
     /// </summary>
-    public class TranslateTests
+    public class TranslateTests : IDisposable
     {
         private readonly string sDir;
 
@@ -35,6 +35,11 @@ namespace GALVEFEN.RDP.Tests
         {
             sDir = Path.Combine(Path.GetTempPath(), "xlt-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sDir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(sDir, true);
         }
 
         [Fact]
