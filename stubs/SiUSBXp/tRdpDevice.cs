@@ -135,8 +135,7 @@ namespace SIUSBXP_DLL
                     QueueText("[" + sSerial + "]\r");
                     break;
                 case 'O':
-                    QueueText("[" + Setting("Site", "").PadRight(15).Substring(0, 15) + sSerial
-                              + Setting("Firmware", "").PadRight(27).Substring(0, 27) + "]");
+                    QueueText("[" + new string(' ', 15) + sSerial + Setting("Firmware", "").PadRight(27).Substring(0, 27) + "]");
                     break;
                 case 'B':
                     int iCount = Memory(_Cmd[2] == 1 ? 'A' : _Cmd[2] == 2 ? 'R' : 'D').Length;
