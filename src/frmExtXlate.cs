@@ -40,14 +40,14 @@ namespace GALVEFEN.RDP
                 if (open.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     sSource = open.FileName;
-                    // The tests search the whole path, in the order bin, hex, txt. If none
+                    // The tests look at the extension, in the order bin, hex, txt. If none
                     // matches, the save dialog starts with no proposed name. An example: "log.hex"
                     // becomes "log_xlt.csv".
-                    if (sSource.Contains("bin"))
+                    if (sSource.EndsWith(".bin"))
                         save.FileName = sSource.Replace(".bin", "_xlt.csv");
-                    else if (sSource.Contains("hex"))
+                    else if (sSource.EndsWith(".hex"))
                         save.FileName = sSource.Replace(".hex", "_xlt.csv");
-                    else if (sSource.Contains("txt"))
+                    else if (sSource.EndsWith(".txt"))
                         save.FileName = sSource.Replace(".txt", "_xlt.csv");
 
                     if (save.ShowDialog() == System.Windows.Forms.DialogResult.OK)

@@ -57,11 +57,11 @@ namespace GALVEFEN.RDP
             iLnPtr--;
 
             sMiles = "1050";
-            BitPeriod = sLnData[iLnPtr];
+            BitPeriod = sLnData.ElementAtOrDefault(iLnPtr);
 
             iLnPtr--;
 
-            SigStr = sLnData[iLnPtr];
+            SigStr = sLnData.ElementAtOrDefault(iLnPtr);
             try
             {
                 // -99 marks a signal strength that is not a number. ToInt16 also fails above
@@ -75,23 +75,25 @@ namespace GALVEFEN.RDP
 
             iLnPtr--;
 
-            Pressure = sLnData[iLnPtr];
+            Pressure = sLnData.ElementAtOrDefault(iLnPtr);
 
             iLnPtr--;
 
-            Temperature = sLnData[iLnPtr];
+            Temperature = sLnData.ElementAtOrDefault(iLnPtr);
 
             iLnPtr--;
 
-            VBatt = sLnData[iLnPtr];
+            VBatt = sLnData.ElementAtOrDefault(iLnPtr);
 
             iLnPtr--;
 
-            Tilt = sLnData[iLnPtr];
+            Tilt = sLnData.ElementAtOrDefault(iLnPtr);
 
             iLnPtr--;
 
-            TagCode = sLnData[iLnPtr];
+            // On a short line the index can pass field 0 here; the missing fields read as null and
+            // the tag code as empty, so the short-line fallback below takes over.
+            TagCode = sLnData.ElementAtOrDefault(iLnPtr) ?? "";
 
             // A tag code without "G72" means a short line. The tag code comes from field 5 and the
             // sensor fields get placeholders, so date, site names and file name then come from
@@ -105,6 +107,7 @@ namespace GALVEFEN.RDP
                 VBatt = "na";
                 Tilt = "na";
                 SigStr = "-99";
+                iSigStr = -99;
                 BitPeriod = "0";
                 Threshold = "0";
             }
@@ -132,9 +135,9 @@ namespace GALVEFEN.RDP
                 FileName = sLnData[0];
             }
 
-            // Fields left of the file name are joined back with commas. The loop stops before
-            // field 0, which is read as TimeSinceLastDet when _Extra is set.
-            while (iLnPtr > 0)
+            // Fields left of the file name are joined back with commas. With _Extra the loop stops
+            // before field 0, which is read as TimeSinceLastDet.
+            while (iLnPtr > 0 || (iLnPtr == 0 && !_Extra))
             {
                 FileName = sLnData[iLnPtr] + "," + FileName;
                 iLnPtr--;
@@ -144,7 +147,7 @@ namespace GALVEFEN.RDP
 
             if (_Extra == true)
             {
-                TimeSinceLastDet = sLnData[iLnPtr];
+                TimeSinceLastDet = sLnData[0];
             }
 
         }

@@ -47,7 +47,8 @@ namespace GALVEFEN.RDP.Tests
         {
             string sSource = Path.Combine(sDir, "goes.txt");
             string sDest = Path.Combine(sDir, "goes_xlt.csv");
-            File.WriteAllLines(sSource, new[] { "330/07:00 125", "ABCDEFGHI", "ABCD", "ABCDEFGHJ", "END" });
+            // The last line of the file is a data line.
+            File.WriteAllLines(sSource, new[] { "330/07:00 125", "ABCDEFGHI", "ABCD", "ABCDEFGHJ" });
             // As at the start of a run, before any translation set the low frequency.
             tExtTranslate.sLowFreq = null;
 
@@ -75,6 +76,40 @@ namespace GALVEFEN.RDP.Tests
                 "330/07:00,12.5,264,196,0,40,8:10,135" };
             Assert.Equal(sExpected, File.ReadAllLines(sDest));
             Assert.Equal(sExpected.Select(l => l.Split(',')), Shown);
+        }
+
+        [Fact]
+        public void TranslateText_AFailure_IsReported_AndTheLinesBeforeItAreWritten()
+        {
+            string sSource = Path.Combine(sDir, "bad.txt");
+            string sDest = Path.Combine(sDir, "bad_xlt.csv");
+            // The second header is too short for its voltage field.
+            File.WriteAllLines(sSource, new[] { "330/07:00 125", "ABCDEFGHI", "END", "330/07:00 12" });
+
+            tExtTranslate Xlt = new tExtTranslate(sSource, sDest);
+
+            Assert.StartsWith("*** Error ProcessString 6210", Xlt.Status);
+            Assert.Equal(new[] { "Day/Hr:Min,Volts,Freq,Code,Ant#,Signal,Hr:Min,#Matches", "330/07:00,12.5,264,196,0,40,8:9,135", "END" },
+                         File.ReadAllLines(sDest));
+        }
+
+        /// <summary> Reaches the data-line decoder, which the translator keeps to itself. </summary>
+        private class DataLine : tExtTranslate
+        {
+            private DataLine() : base("", "", "", null) { }
+
+            public static string Format(string _Line, int _Type)
+            {
+                return new tExtData(_Line).Format(_Type, "p");
+            }
+        }
+
+        [Fact]
+        public void TemperatureLine_TenCharacters_MatchesTakeSixBitsOfTheEighthCharacter()
+        {
+            tExtTranslate.sLowFreq = "0";
+            // 'G' gives (71 % 4) * 16 = 48 and 'H' adds 72 % 64 = 8.
+            Assert.Equal("56", DataLine.Format("ABCDEFGHIJ", 7).Split(',')[5]);
         }
 
         [Fact]
@@ -139,6 +174,14 @@ namespace GALVEFEN.RDP.Tests
 
             tCsvDataIn Short = new tCsvDataIn("f.csv,S1,S2,S3,05/06/2026 07:08:09,A69-1303,-75,150,", false);
             Assert.Equal(",f.csv,S1,S2,S3,05/06/2026 07:08:09,A69-1303,na,na,na,na,-99,0,0,", Short.Line());
+
+            // A short line with nothing after the tag code.
+            Assert.Equal(",f.csv,S1,S2,S3,05/06/2026 07:08:09,A69-1303,na,na,na,na,-99,0,0,",
+                         new tCsvDataIn("f.csv,S1,S2,S3,05/06/2026 07:08:09,A69-1303,", false).Line());
+            // Without the extra field, a comma in the file name.
+            Assert.Equal("my,file.csv", new tCsvDataIn(sLong.Substring(5), false).FileName);
+            // With it, a short line still gives field 0 as the time since the last detection.
+            Assert.Equal("12.5", new tCsvDataIn("12.5,f.csv,S1,S2,S3,05/06/2026 07:08:09,A69-1303,-75,150,", true).TimeSinceLastDet);
         }
     }
 }

@@ -1054,7 +1054,7 @@ namespace GALVEFEN.Translates
                     sByte = sDataIn.Substring(7, 1);
                     bAsc = ascii.GetBytes(sByte);
                     iByte = bAsc[0];
-                    iNumMatch += iByte;
+                    iNumMatch += iByte % 64;
                     sByte = sDataIn.Substring(8, 1);
                     bAsc = ascii.GetBytes(sByte);
                     iByte = bAsc[0];
@@ -1741,6 +1741,7 @@ namespace GALVEFEN.Translates
             {
                 OpenFilesStatus = "***Error ExtData 15020: Problems opening the output file. " +
                     e.Message;
+                fsInData.Close();
                 return OpenFilesStatus;
             }
 
@@ -1955,6 +1956,7 @@ namespace GALVEFEN.Translates
                         // close open streams
                         swData.Close();
                         fsOutData.Close();
+                        brData.Close();
                     }
                     else
                     {
@@ -1972,7 +1974,9 @@ namespace GALVEFEN.Translates
                         e.Message;
                     return;
                 }
-                Status = "Done";
+                // ProcessBinary and ProcessStream report their errors in Status; those stay.
+                if (Status == "Ok")
+                    Status = "Done";
             }
         }
 
@@ -2493,10 +2497,10 @@ namespace GALVEFEN.Translates
                 // the next unprocessed line.
                 sSentence = _rData.ReadLine();
 
-                while (!_rData.EndOfStream)     // Read through infile until end of file
+                while (sSentence != null)     // Read through infile until end of file
                 {
                     // Check for doubly terminated data string.
-                    if (sSentence.Length > 41)
+                    if (sSentence.Length > 54)
                         if (sSentence.Substring(42, 1) == "/")
                         {
                             // A header is glued to the tail of a data line. Its '/' sits at index
@@ -2524,7 +2528,7 @@ namespace GALVEFEN.Translates
                     _wData.WriteLine(thValues.sColDefinitions);
                     sSentence = _rData.ReadLine();  // Read through data in the current file
 
-                    while (!_rData.EndOfStream)
+                    while (sSentence != null)
                     {
                         tExtData tT = new tExtData(sSentence);
                         // The break leaves sSentence on the END line. Back in the outer loop that
@@ -2540,10 +2544,6 @@ namespace GALVEFEN.Translates
                     }
                 }   // end of main while loop
 
-                // This closes both streams, so CrunchFileData does not close them on the text
-                // path.
-                _wData.Close();
-                _rData.Close();
             }       // end of try
 
             catch (Exception e)
@@ -2551,6 +2551,13 @@ namespace GALVEFEN.Translates
                 Status = "*** Error ProcessString 6210: Problems translating data. " +
                     e.Message;
             }       // end of catch
+            finally
+            {
+                // This closes both streams, so CrunchFileData does not close them on the text
+                // path.
+                _wData.Close();
+                _rData.Close();
+            }
 
         }
 
@@ -2569,7 +2576,7 @@ namespace GALVEFEN.Translates
             while (sSentence != null)     // Read through infile until end of file
             {
                 // Check for doubly terminated data string
-                if (sSentence.Length > 41)
+                if (sSentence.Length > 54)
                     if (sSentence.Substring(42, 1) == "/")
                     {
                         x = sSentence.Substring(1, 38);
