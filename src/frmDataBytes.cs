@@ -109,13 +109,13 @@ namespace GALVEFEN.RDP
 
 
         /// <summary>
-        /// The form closes only once the received count is strictly above the progress maximum.
+        /// The form closes once the received count reaches the progress maximum.
         /// Until then the tick just shows the count. The 2050 ms sleep blocks the UI thread before
         /// closing.
         /// </summary>
         private void timer1_Tick(object sender, System.EventArgs e)
         {
-            if (iNumOfBytesRecd > this.progressBar_DataOffload.Maximum)
+            if (iNumOfBytesRecd >= this.progressBar_DataOffload.Maximum)
             {
                 this.timer1.Stop();
                 this.Refresh();
@@ -280,6 +280,8 @@ namespace GALVEFEN.RDP
             catch (Exception x)
             {
                 MessageBox.Show("Error OffloadData 100: " + x.Message + " Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+                // Also closes fsData.
+                bwData.Close();
             }
         }
 

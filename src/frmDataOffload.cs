@@ -55,6 +55,9 @@ namespace GALVEFEN.RDP
                 while (!UsbCmds.fDone)
                 {
 
+                    // The status left by the previous packet is reset, so the wait below lasts
+                    // until this worker has finished.
+                    UsbCmds.UsbMsgStatus = tUSBCmds.eMsgStatus.NotStarted;
                     Thread UsbThread = new Thread(UsbCmds.GetData);
                     UsbThread.Start();
 
@@ -84,6 +87,12 @@ namespace GALVEFEN.RDP
             catch (Exception x)
             {
                 MessageBox.Show("Error Offload 100: " + x.Message + " Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+            }
+            finally
+            {
+                // Also closes fsData.
+                if (bwData != null)
+                    bwData.Close();
             }
         }
 

@@ -220,8 +220,8 @@ namespace GALVEFEN.RDP
         {
             frmListenSched frmListen = new frmListenSched(RDP1000_PageZero, true);
             frmListen.ShowDialog();
-            // The flag takes the dialog's result, replacing any earlier change.
-            fMadeChange = frmListen.bSave;
+            // A save in the dialog sets the flag; an earlier change stays.
+            fMadeChange |= frmListen.bSave;
             frmListen.Dispose();
         }
 
@@ -242,6 +242,9 @@ namespace GALVEFEN.RDP
                 // The page-zero value held before SetClock is put back once the clock is set.
                 tRDP1000_PageZero RDP1000_PageZeroDummy = RDP1000_PageZero;
                 SetClock(dSecondsAdjust);
+                // SendUsbTime has closed the form when the time frame could not be sent.
+                if (!fCheckTime)
+                    return;
                 btnSend.Visible = false;
                 btnGet.Visible = false;
                 this.Refresh();
@@ -265,7 +268,7 @@ namespace GALVEFEN.RDP
                     return;
                 }
 
-                arrByte = System.Text.Encoding.UTF7.GetBytes(txtBxSerPrefix.Text);
+                arrByte = System.Text.Encoding.ASCII.GetBytes(txtBxSerPrefix.Text);
 
                 Index = 2;
                 for (Cntr = 0; Cntr < arrByte.Length; Cntr++)
@@ -274,7 +277,7 @@ namespace GALVEFEN.RDP
                 }
 
 
-                arrByte = System.Text.Encoding.UTF7.GetBytes(txtSerNum.Text);
+                arrByte = System.Text.Encoding.ASCII.GetBytes(txtSerNum.Text);
 
                 for (Cntr = 0; Cntr < arrByte.Length; Cntr++)
                 {
@@ -283,7 +286,7 @@ namespace GALVEFEN.RDP
 
 
                 txtSite.Text = txtSite.Text.Replace('_', ' ');          // user used to indicate spaces with underscore character
-                arrByte = System.Text.Encoding.UTF7.GetBytes(txtSite.Text);
+                arrByte = System.Text.Encoding.ASCII.GetBytes(txtSite.Text);
 
                 // The site name starts at fixed index 7, which assumes prefix and number together
                 // filled indexes 2-6.
@@ -312,7 +315,6 @@ namespace GALVEFEN.RDP
                 if (iRetVal > 0)
                 {
                     MessageBox.Show("Configuration Sent.", "GALVEFEN RDP1000 Status Box");
-                }
 
                         // fMadeChange is read here, before being reset, to decide whether the
                         // database is written.
@@ -321,6 +323,7 @@ namespace GALVEFEN.RDP
                             UpdateDataBase();
                         }
                         fMadeChange = false;
+                }
             }
             catch (Exception f)
             {
@@ -351,6 +354,9 @@ namespace GALVEFEN.RDP
             dSecondsAdjust = 0.0f;
             fCheckTime = true;
             SetClock(dSecondsAdjust);
+            // SendUsbTime has closed the form when the time frame could not be sent.
+            if (!fCheckTime)
+                return;
 
             GetConfig(false);
             Thread.Sleep(1500);
@@ -373,13 +379,14 @@ namespace GALVEFEN.RDP
         {
             Form frm = new frmRDPDeviceData();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void btnXmitSched_Click(object sender, EventArgs e)
         {
             frmXmitSched frmXmit = new frmXmitSched(RDP1000_PageZero, true);
             frmXmit.ShowDialog();
-            fMadeChange = frmXmit.bSave;
+            fMadeChange |= frmXmit.bSave;
             frmXmit.Dispose();
         }
         #endregion Button Event Handlers
@@ -623,17 +630,15 @@ namespace GALVEFEN.RDP
                 }
 
 
-                // The page is rebuilt before the error check, so a failed read still replaces
-                // RDP1000_PageZero.
-                RDP1000_PageZero = new tRDP1000_PageZero(arrByte);
-
-
-                if (UsbCmds.Error == tData.eError.ReadingDesiredNum)
+                // A failed read keeps the page zero held before.
+                if (UsbCmds.Error != tData.eError.None)
                 {
                     UsbCmds.sPkt += " failed";
                     UsbCmds.sPktPrtl = "";
                     return;
                 }
+
+                RDP1000_PageZero = new tRDP1000_PageZero(arrByte);
 
             }
             catch (Exception f)

@@ -26,7 +26,8 @@ namespace GALVEFEN.RDP
                 InitializeComponent();
 
                 fConnected = _connected;
-                // Room for four product strings, indexed by device number.
+                // Product strings indexed by device number; LoadupUsbConnections sizes it to the
+                // device count.
                 strDevice = new string[4];
             }
             catch (Exception ex)
@@ -146,6 +147,7 @@ namespace GALVEFEN.RDP
                 {
                     strMiles = "210";
                     comboBox_Device.Items.Clear();
+                    strDevice = new string[NumDevs];
                     for (j = 0; j < NumDevs; j++)
                     {
                         iUsbStatus = SIUSBXP.SI_GetProductString(j, DevString, 0);

@@ -823,6 +823,7 @@ namespace GALVEFEN.RDP
 				{
 					Error = tData.eError.RequestingData;
 					sMiles = "***Error - Successfully wrote " + Convert.ToString(uiBytesSucceed) + " out of " + Convert.ToString(tUSBCmds.ciCmdStringSz) + ".";
+					iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 					return sOffload;
 				}
 
@@ -837,6 +838,15 @@ namespace GALVEFEN.RDP
 				SIUSBXP.SI_CheckRXQueue(hUsbDevice, ref uiNumBytesInQueue, ref uiQueueStatus);
 				iUsbStatus = SIUSBXP.SI_Read(hUsbDevice, pBuff, dwRead, ref uiBytesSucceed, IntPtr.Zero);
 
+				// A short or failed read is an error, so the caller tries again.
+				if ((uiBytesSucceed != dwRead) || (iUsbStatus != 0))
+				{
+					Error = tData.eError.ReadingDesiredNum;
+					sMiles = "***Error - Successfully read " + Convert.ToString(uiBytesSucceed) + " out of " + Convert.ToString(dwRead) + ".";
+					iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
+					return sOffload;
+				}
+
 				uint k;
 				// This always copies 261 bytes, whatever the read returned, so the caller must set
 				// iInBufSize to at least 261 or the copy throws into the catch below.
@@ -849,6 +859,8 @@ namespace GALVEFEN.RDP
 			}
 			catch (Exception e)
 			{
+				Error = tData.eError.RequestingData_DataOutOfSync;
+				iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 				sError = e.Message;
 			}
 
@@ -1053,6 +1065,7 @@ namespace GALVEFEN.RDP
 					{
 						Error = tData.eError.RequestingData;
 						sMiles = "***Error - Successfully wrote " + Convert.ToString(uiBytesSucceed) + " out of " + Convert.ToString(uiBytesReadRequest) + ".";
+						iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 						return sResp;
 					}
 				}
@@ -1175,17 +1188,17 @@ namespace GALVEFEN.RDP
 					iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 					Thread.Sleep(500);
 
-					iUsbStatus = SIUSBXP.SI_SetTimeouts(5000, 10000);
-					iUsbStatus = SIUSBXP.SI_Open(UsbDevice.uiSelectedDeviceIdx, ref hUsbDevice);
-					Thread.Sleep(500);
-
-					// After reopening, the 'c' command is sent before reading again; if it cannot
-					// be written the method returns 1.
+					// The 'c' command is sent, on a handle of its own, before the device is
+					// reopened for reading; if it cannot be written the method returns 1.
 					if (CmdSendOneByteCommand((byte)'c') > 0)
 					{
 						iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 						return 1;
 					}
+
+					iUsbStatus = SIUSBXP.SI_SetTimeouts(5000, 10000);
+					iUsbStatus = SIUSBXP.SI_Open(UsbDevice.uiSelectedDeviceIdx, ref hUsbDevice);
+					Thread.Sleep(500);
 				}
 
 				sError = System.Text.Encoding.UTF7.GetString(_In);
@@ -1202,14 +1215,14 @@ namespace GALVEFEN.RDP
 						iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 						Thread.Sleep(500);
 
-						iUsbStatus = SIUSBXP.SI_SetTimeouts(5000, 10000);
-						iUsbStatus = SIUSBXP.SI_Open(UsbDevice.uiSelectedDeviceIdx, ref hUsbDevice);
-						Thread.Sleep(500);
 						if (CmdSendOneByteCommand((byte)'c') > 0)
 						{
 							iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 							return 1;
 						}
+						iUsbStatus = SIUSBXP.SI_SetTimeouts(5000, 10000);
+						iUsbStatus = SIUSBXP.SI_Open(UsbDevice.uiSelectedDeviceIdx, ref hUsbDevice);
+						Thread.Sleep(500);
 					}
 				}
 			}

@@ -123,15 +123,15 @@ namespace GALVEFEN.RDP.Tests
             using (Ui ui = new Ui())
             using (frmRDPConfig frm = OpenFactoryConfig())
             {
-                frmRDPDeviceData Shown = null;
+                bool fListed = false;
                 ui.On("frmRDPDeviceData", f =>
                 {
-                    Shown = (frmRDPDeviceData)f;
+                    fListed = ((frmRDPDeviceData)f).dgvDevices.Rows.Cast<DataGridViewRow>()
+                                .Any(r => (int)r.Cells["iSerialNum"].Value == 11001 && (string)r.Cells["sNotes"].Value == "listed");
                     f.Close();
                 });
                 Ui.Click(frm, "btnViewData");
-                Assert.Contains(Shown.dgvDevices.Rows.Cast<DataGridViewRow>(),
-                                r => (int)r.Cells["iSerialNum"].Value == 11001 && (string)r.Cells["sNotes"].Value == "listed");
+                Assert.True(fListed);
                 Assert.Empty(ui.Messages);
             }
         }

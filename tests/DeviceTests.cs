@@ -66,6 +66,8 @@ namespace GALVEFEN.RDP.Tests
         {
             string[] sListed = null;
             string sSerial = null;
+            foreach (string sName in new[] { "Dev-C", "Dev-D", "Dev-E" })
+                Ui.AddDevice(sDevices, sName, "26001", csFirmware2, bPageZero2, new byte[0], new byte[0]);
             using (frmMainWinRDP main = new frmMainWinRDP())
             using (Ui ui = new Ui())
             {
@@ -73,7 +75,6 @@ namespace GALVEFEN.RDP.Tests
                 ui.On("frmSelectRdp", f =>
                 {
                     ComboBox cb = Ui.Get<ComboBox>(f, "comboBox_Device");
-                    Ui.PumpUntil(() => cb.Items.Count == 2, 10);
                     sListed = cb.Items.Cast<object>().Select(o => o.ToString()).ToArray();
                     cb.SelectedIndex = 1;
                     Ui.Click(f, "cmdOk");
@@ -89,7 +90,7 @@ namespace GALVEFEN.RDP.Tests
                 main.btnConfigure.PerformClick();
                 Assert.Empty(ui.Messages);
             }
-            Assert.Equal(new[] { "Dev-A", "Dev-B" }, sListed);
+            Assert.Equal(new[] { "Dev-A", "Dev-B", "Dev-C", "Dev-D", "Dev-E" }, sListed);
             Assert.Equal("24201", sSerial);
         }
 
@@ -138,7 +139,7 @@ namespace GALVEFEN.RDP.Tests
             using (frmRDPConfig frm = OpenConfig(false, 0))
             {
                 frm.txtSerNum.Text = "777";
-                Ui.Get<TextBox>(frm, "txtSite").Text = "Dock_9";
+                Ui.Get<TextBox>(frm, "txtSite").Text = "Dock_9&Co";
                 frm.btnSend.PerformClick();
                 Assert.Equal(new[] { "Configuration Sent." }, ui.Messages);
                 frm.txtSerNum.Text = "000";
@@ -146,7 +147,7 @@ namespace GALVEFEN.RDP.Tests
                 Assert.True(Ui.PumpUntil(() => frm.txtSerNum.Text == "777"));
             }
             Assert.Equal("777", Setting(sDevA, "Number"));
-            Assert.Equal("Dock 9", Setting(sDevA, "Site"));
+            Assert.Equal("Dock 9&Co", Setting(sDevA, "Site"));
             Assert.InRange(double.Parse(Setting(sDevA, "ClockOffset"), CultureInfo.InvariantCulture), -2, 2);
         }
 
@@ -194,6 +195,9 @@ namespace GALVEFEN.RDP.Tests
                 bool fAnswer = false;
                 ui.On("frmChgsMade", f => Ui.Click(f, fAnswer ? "btnYes" : "btnNo"));
                 Ui.Get<TextBox>(frm, "txtSite").Text = "Other";
+                // A schedule dialog closed without saving keeps the change.
+                ui.On("frmListenSched", f => Ui.Click(f, "btnCancel"));
+                frm.btnListenSched.PerformClick();
                 frm.btnOk.PerformClick();
                 Assert.False(fClosed);
                 fAnswer = true;
@@ -224,12 +228,20 @@ namespace GALVEFEN.RDP.Tests
             Array.Copy(Ui.Bytes(1000, 1), bExpected, 1000);
             Assert.Equal(bExpected, File.ReadAllBytes(sFile));
 
-            using (frmDataBytes frmEmpty = new frmDataBytes(Device(1), true))
+            string sDeleted = Path.Combine(sDevices, "deleted.bin");
+            using (Ui ui = new Ui())
+            using (frmDataBytes frmB = new frmDataBytes(Device(1), true))
             {
-                frmEmpty.Show();
-                Assert.False(frmEmpty.cmdOffload.Visible);
-                Assert.True(frmEmpty.radioBtnGetAllMemory.Visible);
+                frmB.Show();
+                Assert.False(frmB.cmdOffload.Visible);
+                Assert.True(frmB.radioBtnGetAllMemory.Visible);
+                // 512 bytes, a whole number of packets: the screen still closes at the end.
+                frmB.radioBtnDeletedData.Checked = true;
+                ui.On("DialogForm", Ui.FileDialogAnswer(sDeleted));
+                frmB.cmdOffload.PerformClick();
+                Assert.True(Ui.PumpUntil(() => frmB.IsDisposed, 10));
             }
+            Assert.Equal(Ui.Bytes(512, 3), File.ReadAllBytes(sDeleted));
         }
     }
 }
