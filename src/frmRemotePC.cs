@@ -274,6 +274,13 @@ namespace GALVEFEN.RDP
             frmEmail formEmail = new frmEmail();
             formEmail.ShowDialog();
             formEmail.BringToFront();
+
+            // The dialog saves to the registry; the next email uses what it saved.
+            RegistryKey rkSettings = Registry.CurrentUser.OpenSubKey("Software\\Example Instruments, Inc\\GALVEFEN RDP1000\\Settings");
+            sEmailAdrTo = (string)rkSettings.GetValue("EmailAddress");
+            sEmailAdrFrom = (string)rkSettings.GetValue("EmailSender");
+            sSmtpServer = (string)rkSettings.GetValue("SmtpServer");
+            rkSettings.Close();
         }
 
         private void mnuR4500Item_Click(object sender, EventArgs e)
@@ -289,7 +296,15 @@ namespace GALVEFEN.RDP
                 numUpDnStnNum.Visible = true;
                 RdpSerPort.BaudRate = 57600;
             }
-            RdpSerPort.Open();
+            try
+            {
+                RdpSerPort.Open();
+            }
+            catch
+            {
+                // As at startup, the user picks a port when this one cannot be opened.
+                SelectNewComPort();
+            }
             this.Refresh();
         }
 
@@ -300,11 +315,19 @@ namespace GALVEFEN.RDP
             {
                 mnuR4500Item.Checked = false;
                 lblWaitingForData.Text = "Waiting for data from the RDP1000";
-                lblRecStnNum.Visible = true;
-                numUpDnStnNum.Visible = true;
+                lblRecStnNum.Visible = false;
+                numUpDnStnNum.Visible = false;
                 RdpSerPort.BaudRate = 9600;
             }
-            RdpSerPort.Open();
+            try
+            {
+                RdpSerPort.Open();
+            }
+            catch
+            {
+                // As at startup, the user picks a port when this one cannot be opened.
+                SelectNewComPort();
+            }
             this.Refresh();
         }
 
@@ -386,8 +409,11 @@ namespace GALVEFEN.RDP
                         bIOBuf = new byte[ciIOBufSize];
                         this.Refresh();
                     }
-                    catch
+                    catch (Exception eHandle)
                     {
+                        // The dump is dropped all the same, and the error is shown.
+                        bIOBuf = new byte[ciIOBufSize];
+                        lblErr.Text = "Error frmRemotePC at " + DateTime.Now.ToShortTimeString() + " " + DateTime.Now.ToShortDateString() + " - timer1_Tick:" + eHandle.Message;
                     }
                 }
 
@@ -520,11 +546,11 @@ namespace GALVEFEN.RDP
             {
                 fDataReceived = false;
 
-                swDataLog.WriteLine("* Received {0} bytes from receiver {1} at {2}.", bIOBuf.Length, numUpDnStnNum.Value, DateTime.Now.TimeOfDay.ToString());
+                swDataLog.WriteLine("* Received {0} bytes from receiver {1} at {2}.", iIoBufPtr, numUpDnStnNum.Value, DateTime.Now.TimeOfDay.ToString());
                 swDataLog.WriteLine();
                 swDataLog.WriteLine("--> Saving data...");
 
-                sLogData += String.Format("* Received {0} bytes from receiver {1} at {2}.\r\n\r\n", bIOBuf.Length, numUpDnStnNum.Value, DateTime.Now.TimeOfDay.ToString());
+                sLogData += String.Format("* Received {0} bytes from receiver {1} at {2}.\r\n\r\n", iIoBufPtr, numUpDnStnNum.Value, DateTime.Now.TimeOfDay.ToString());
                 sLogData += "--> Saving data...\r\n";
                 txtBxLogData.Text = sLogData;
                 
@@ -760,7 +786,7 @@ namespace GALVEFEN.RDP
             string strOutputEmailSubject;
             string Today = DateTime.Now.Month.ToString() + "/" + DateTime.Now.Day.ToString() + "/" + DateTime.Now.Year.ToString();
 
-            MailMessage msg;
+            MailMessage msg = null;
             Attachment data;
             ContentDisposition disposition, disposition2;
 
@@ -797,6 +823,7 @@ namespace GALVEFEN.RDP
                 client.Credentials = CredentialCache.DefaultNetworkCredentials;
 
                 client.Send(msg);
+                client.Dispose();
 
                 // Display the values in the ContentDisposition for the attachment.
                 disposition2 = data.ContentDisposition;
@@ -818,6 +845,12 @@ namespace GALVEFEN.RDP
                 swDataLog.WriteLine();
                 swDataLog.WriteLine("*** Error frmRemotePC SendMail 18050: Problem sending email of Data. ");
                 swDataLog.WriteLine(e.Message);
+            }
+            finally
+            {
+                // Also disposes the attachment, which releases the data file.
+                if (msg != null)
+                    msg.Dispose();
             }
         }
     }

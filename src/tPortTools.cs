@@ -40,11 +40,14 @@ namespace GALVEFEN.RDP
                 PortList.strLastPortUsed = strDefaultPort;
             }
             compkeyPath.Close();
+            compkey.Close();
+            subKey.Close();
+            reg.Close();
 
-            // A missing value lands here, so strDefaultPort is not used in that case.
+            // A missing value takes strDefaultPort's number, so "COM4" gives "4".
             if (PortList.strLastPortUsed == null)
             {
-                PortList.strLastPortUsed = "1";
+                PortList.strLastPortUsed = strDefaultPort.Replace("COM", "");
             }
 
             // A non-numeric stored value throws FormatException here. "4" becomes "COM4".
@@ -90,6 +93,7 @@ namespace GALVEFEN.RDP
             frmCP.ShowDialog();
 
             PortList = frmCP.serPorts;
+            frmCP.Dispose();
 
             // When the dialog leaves no port, nothing is written and the stored value stays as it
             // was.
@@ -104,6 +108,9 @@ namespace GALVEFEN.RDP
                 compkeyPath.SetValue("ComPort", PortList.strPortUsed.Replace("COM", ""));
             }
             compkeyPath.Close();
+            compkey.Close();
+            subKey.Close();
+            reg.Close();
         }
 
     }

@@ -14,7 +14,8 @@ namespace GALVEFEN.RDP.Tests
         public void ComPort_ChosenInTheDialog_IsSavedAndReadBack()
         {
             tPortTools Pt = new tPortTools();
-            Assert.Equal("COM1", Pt.GetSavedPort("COM9"));
+            // Nothing saved yet: the caller's default.
+            Assert.Equal("COM9", Pt.GetSavedPort("COM9"));
 
             using (Ui ui = new Ui())
             {
