@@ -21,7 +21,7 @@ namespace GALVEFEN.RDP
             rkApp3.Close();
         }
 
-        private RegistryKey OpenSettings()
+        internal static RegistryKey OpenSettings()
         {
             RegistryKey rkCU = Registry.CurrentUser.OpenSubKey("Software", true);
             return rkCU.CreateSubKey("Example Instruments, Inc").CreateSubKey("GALVEFEN RDP1000").CreateSubKey("Settings");

@@ -276,7 +276,7 @@ namespace GALVEFEN.RDP
             formEmail.BringToFront();
 
             // The dialog saves to the registry; the next email uses what it saved.
-            RegistryKey rkSettings = Registry.CurrentUser.OpenSubKey("Software\\Example Instruments, Inc\\GALVEFEN RDP1000\\Settings");
+            RegistryKey rkSettings = frmEmail.OpenSettings();
             sEmailAdrTo = (string)rkSettings.GetValue("EmailAddress");
             sEmailAdrFrom = (string)rkSettings.GetValue("EmailSender");
             sSmtpServer = (string)rkSettings.GetValue("SmtpServer");
