@@ -77,9 +77,8 @@ namespace GALVEFEN.Translates
             }
 
             /// <summary>
-            /// iType is an eFormatTypes ordinal, and the case numbers below must follow that enum.
-            /// iFormatType is stored first because FormatR4500S_GOES_Temp9Char reads it to choose
-            /// the temperature scaling.
+            /// iType is an eFormatTypes value. iFormatType is stored first because
+            /// FormatR4500S_GOES_Temp9Char reads it to choose the temperature scaling.
             /// </summary>
             public string Format(int iType, string sPrefix)
             {
@@ -88,31 +87,31 @@ namespace GALVEFEN.Translates
 
                 switch (iType)
                 {
-                    case 8:     // Begin GOES R4500C - No Matching Period
+                    case (int)eFormatTypes.GOES_R4500C:     // Begin GOES R4500C - No Matching Period
                         sDataOut = sPrefix + ",";
                         if (DataLenOk(9))
                             sDataOut += FormatR4500C_GOES;
                         break;
-                    case 0:     // Begin GOES R4500S - Matching Period
+                    case (int)eFormatTypes.GOES_R4500S_FixedPeriodMatching:     // Begin GOES R4500S - Matching Period
                         sDataOut = sPrefix + ",";
                         if (DataLenOk(9))
                             sDataOut += FormatR4500S_GOES_FixedPeriodMatching;
                         break;
-                    case 1:
-                    case 2:
-                    case 3:
+                    case (int)eFormatTypes.GOES_R4500S_Altitude:
+                    case (int)eFormatTypes.GOES_R4500S_Depth:
+                    case (int)eFormatTypes.GOES_R4500S_Period:
                         sDataOut = sPrefix + ",";
                         if (DataLenOk(10))
                             sDataOut += FormatR4500S_GOES_VariableRateNonTemperature;
                         break;
-                    case 4:
-                    case 5:
-                    case 6:
+                    case (int)eFormatTypes.GOES_R4500S_Tmp_1:
+                    case (int)eFormatTypes.GOES_R4500S_Tmp_2:
+                    case (int)eFormatTypes.GOES_R4500S_Tmp_3:
                         sDataOut = sPrefix + ",";
                         if (DataLenOk(9))
                             sDataOut += FormatR4500S_GOES_Temp9Char;
                         break;
-                    case 7:
+                    case (int)eFormatTypes.GOES_R4500S_Tmp_4:
                         sDataOut = sPrefix + ",";
                         if (DataLenOk(10))
                             sDataOut += FormatR4500S_GOES_Temp10Char;
@@ -120,45 +119,45 @@ namespace GALVEFEN.Translates
                     // RDP records put the fields first and the prefix last. An empty decoder
                     // result stays empty so callers skip the line, but an incomplete line still
                     // gets the prefix after its error text.
-                    case 9:     // Begin RDP R4500C - no Data Tag
+                    case (int)eFormatTypes.RDP_R4500C:     // Begin RDP R4500C - no Data Tag
                         if (DataLenOk(15))
                             sDataOut = FormatR4500C_RDP;
                         if (sDataOut != "")
                             sDataOut += "," + sPrefix;
                         break;
-                    case 11:     // Begin RDP R4500C - Data Tag
+                    case (int)eFormatTypes.RDP_R4500C_DataTag:     // Begin RDP R4500C - Data Tag
                         if (DataLenOk(15))
                             sDataOut = FormatR4500C_RDP_DataTag;
                         if (sDataOut != "")
                             sDataOut += "," + sPrefix;
                         break;
-                    case 10:    // Begin RDP R4500S
+                    case (int)eFormatTypes.RDP_R4500S:    // Begin RDP R4500S
                         if (DataLenOk(15))
                             sDataOut = FormatR4500S_RDP;
                         if (sDataOut != "")
                             sDataOut += "," + sPrefix;
                         break;
                     // Binary datagrams use a fixed 25-byte buffer, so no length check is made.
-                    case 12:    // Begin RUDICS R4500C
+                    case (int)eFormatTypes.RDP_RUDICS_R4500C:    // Begin RUDICS R4500C
                         sDataOut = sPrefix + ",";
                         sDataOut += FormatR4500C_RUDICS;
                         break;
-                    case 13:    // Begin RUDICS R4500S
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_FixedPerioMatching:    // Begin RUDICS R4500S
                         sDataOut = sPrefix + ",";
                         sDataOut += FormatR4500S_RUDICS_FixedPeriodMatching;
                         break;
                     // These types write only the prefix and a separator; no fields are decoded.
-                    case 14:
-                    case 15:
-                    case 16:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Altitude:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Depth:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Period:
                         sDataOut = sPrefix + ",";
                         break;
-                    case 17:
-                    case 18:
-                    case 19:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Tmp_1:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Tmp_2:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Tmp_3:
                         sDataOut = sPrefix + ",";
                         break;
-                    case 20:
+                    case (int)eFormatTypes.RDP_RUDICS_R4500S_Tmp_4:
                         sDataOut = sPrefix + ",";
                         break;
                 }
@@ -962,23 +961,23 @@ namespace GALVEFEN.Translates
                     iCode *= iSign;
                     float tmpTemperature;
                     string sTemperature = "";
-                    // Type 4 adds the header's fTemperature as an offset in hundredths, type 5
-                    // prints the raw value, and type 6 prints tenths. For example, type 4 with
-                    // iCode -250 and fTemperature 20.00 gives (-250 + 2000) / 100 = 17.5, and type
-                    // 6 with 123 prints 12.3.
+                    // Tmp_1 adds the header's fTemperature as an offset in hundredths, Tmp_2
+                    // prints the raw value, and Tmp_3 prints tenths. For example, Tmp_1 with
+                    // iCode -250 and fTemperature 20.00 gives (-250 + 2000) / 100 = 17.5, and
+                    // Tmp_3 with 123 prints 12.3.
                     switch (iFormatType)
                     {
-                        case 4:
+                        case (int)eFormatTypes.GOES_R4500S_Tmp_1:
                             tmpTemperature = (iCode + fTemperature * 100.0f) / 100.0f;
                             // The '#' placeholders drop insignificant zeros, so 0 prints as an
                             // empty field and 0.5 as ".5". The separator follows the current
                             // culture.
                             sTemperature = String.Format("{0:##.##}",tmpTemperature);
                             break;
-                        case 5:
+                        case (int)eFormatTypes.GOES_R4500S_Tmp_2:
                             sTemperature = String.Format("{0}", iCode);
                             break;
-                        case 6:
+                        case (int)eFormatTypes.GOES_R4500S_Tmp_3:
                             sTemperature = String.Format("{0:##.#}", iCode / 10.0f);
                             break;
                     }
@@ -1383,8 +1382,8 @@ namespace GALVEFEN.Translates
                             sByte = sHeaderIn.Substring(16, 1);
                             bAsc = ascii.GetBytes(sByte);
                             iTemp += bAsc[0] % 64;
-                            // fTemperature is static. This offset applies to every later type-4
-                            // temperature until another Tmp_1 header replaces it.
+                            // fTemperature is static. This offset applies to every later
+                            // GOES_R4500S_Tmp_1 temperature until another Tmp_1 header replaces it.
                             fTemperature = iTemp * iTemperatureSign / 100.0f;
                             sPrefix += ",Temperature-";
                             // This is the indicator minus three: 14 for RDP_RUDICS_R4500S_Tmp_1
