@@ -1194,11 +1194,11 @@ namespace GALVEFEN.Translates
             {
                 get
                 {
-                    bool iIsEnd = false;
+                    bool bIsEnd = false;
                     // This matches "END" anywhere in the line and is case-sensitive.
                     if (sDataIn.Contains("END"))
-                        iIsEnd = true;
-                    return iIsEnd;
+                        bIsEnd = true;
+                    return bIsEnd;
                 }
             }
         }
@@ -2481,7 +2481,7 @@ namespace GALVEFEN.Translates
                 Status = "*** Error ProcessBinary 6010: Problems translating data. Miles = " + Miles + ". " +
                     e.Message;
             } // end of catch
-        } // end of ProcessInputBinary
+        } // end of ProcessBinary
 
         private void ProcessStream(StreamReader _rData, StreamWriter _wData)
         {
@@ -2490,8 +2490,6 @@ namespace GALVEFEN.Translates
 
             try
             {
-                string x;
-
                 // The first line is read before the loop, and each pass leaves sSentence holding
                 // the next unprocessed line.
                 sSentence = _rData.ReadLine();
@@ -2505,7 +2503,6 @@ namespace GALVEFEN.Translates
                             // A header is glued to the tail of a data line. Its '/' sits at index
                             // 42, which is index 3 of a header starting at 39. A blank line is
                             // written, and the 16 characters from index 39 become the header line.
-                            x = sSentence.Substring(1, 38);
                             _wData.WriteLine();
                             sSentence = sSentence.Substring(39, 16);
                         }
@@ -2568,7 +2565,6 @@ namespace GALVEFEN.Translates
         {
             string sSentence;
             string sOut;
-            string x;
 
             sSentence = stringrData.ReadLine();
 
@@ -2578,7 +2574,6 @@ namespace GALVEFEN.Translates
                 if (sSentence.Length > 54)
                     if (sSentence.Substring(42, 1) == "/")
                     {
-                        x = sSentence.Substring(1, 38);
                         swData.WriteLine();
                         sSentence = sSentence.Substring(39, 16);
                     }
