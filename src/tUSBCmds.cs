@@ -273,9 +273,9 @@ namespace GALVEFEN.RDP
 			// A reply is accepted only with '[' at 0 and ']' at 4; at most five reads are made.
 			while (((sAck.Substring(0, 1) != "[") || (sAck.Substring(4, 1) != "]")) && (iNumTries < 5))
 			{
-				iUsbStatus = SIUSBXP.SI_Read(hUsbDevice, byOutBuf, 6, ref uiBytesSucceed, IntPtr.Zero);
+				iUsbStatus = SIUSBXP.SI_Read(hUsbDevice, byOutBuf, tData.ciAckSz, ref uiBytesSucceed, IntPtr.Zero);
 
-				if ((uiBytesSucceed == 6) && (iUsbStatus == 0))
+				if ((uiBytesSucceed == tData.ciAckSz) && (iUsbStatus == 0))
 				{
 					sAck = System.Text.Encoding.UTF7.GetString(byOutBuf);
 					sTemp = sAck.Substring(0, 1);
@@ -398,10 +398,9 @@ namespace GALVEFEN.RDP
 				tmpConfig.sSerialPrefix = sRecSerNum.Substring(0, 2);
 				tmpConfig.sRecFirmwareVer = sConfig.Substring(21, 27);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
 				UsbMsgStatus = eMsgStatus.Fail;
-				string sMessage = e.Message;
 				return tmpConfig;
 			}
 
@@ -458,7 +457,7 @@ namespace GALVEFEN.RDP
 						bCmdString[5] = 93;
 					}
 
-					uiBytesReadRequest = 261;
+					uiBytesReadRequest = tData.ciDataPktSz;
 
 					iInBufSize = (int)uiBytesReadRequest;
 
@@ -521,7 +520,7 @@ namespace GALVEFEN.RDP
 					bCmdString[4] = (byte)(iPacketNum % 256);
 					bCmdString[5] = 93;
 
-					uiBytesReadRequest = 261;
+					uiBytesReadRequest = tData.ciDataPktSz;
 
 					iInBufSize = (int)uiBytesReadRequest;
 
@@ -587,9 +586,9 @@ namespace GALVEFEN.RDP
 				}
 
 				// Eight bytes are read, and only the first seven are checked for the frame.
-				iUsbStatus = SIUSBXP.SI_Read(hUsbDevice, bySrnOutBuf, 8, ref uiBytesSucceed, IntPtr.Zero);
+				iUsbStatus = SIUSBXP.SI_Read(hUsbDevice, bySrnOutBuf, tData.ciSerialNumSz, ref uiBytesSucceed, IntPtr.Zero);
 
-				if ((uiBytesSucceed == 8) && (iUsbStatus == 0))
+				if ((uiBytesSucceed == tData.ciSerialNumSz) && (iUsbStatus == 0))
 				{
 					sRecSerNum = System.Text.Encoding.UTF7.GetString(bySrnOutBuf);
 					sTemp = sRecSerNum.Substring(0, 1);
@@ -636,7 +635,6 @@ namespace GALVEFEN.RDP
 			int iTries;
 
 			string sStats = "                                                ";
-			string sStartTime;
 			string sMilestone = "15000";
 
 			UsbMsgStatus = eMsgStatus.Busy;
@@ -817,9 +815,9 @@ namespace GALVEFEN.RDP
 				uiBytesSucceed = 0; /*  start at 0 and get filled on read */
 				bInBuf = new byte[iInBufSize];
 
-				iUsbStatus = SIUSBXP.SI_Write(hUsbDevice, bCmdString, (uint)tUSBCmds.ciCmdStringSz, ref uiBytesSucceed, IntPtr.Zero);
+				iUsbStatus = SIUSBXP.SI_Write(hUsbDevice, bCmdString, tUSBCmds.ciCmdStringSz, ref uiBytesSucceed, IntPtr.Zero);
 
-				if ((uiBytesSucceed != (uint)tUSBCmds.ciCmdStringSz) || (iUsbStatus != 0))
+				if ((uiBytesSucceed != tUSBCmds.ciCmdStringSz) || (iUsbStatus != 0))
 				{
 					Error = tData.eError.RequestingData;
 					sMiles = "***Error - Successfully wrote " + Convert.ToString(uiBytesSucceed) + " out of " + Convert.ToString(tUSBCmds.ciCmdStringSz) + ".";
@@ -831,7 +829,7 @@ namespace GALVEFEN.RDP
 				// transfer, if not, we will have thrown an error at the call so far...
 
 				sMiles = "140";
-				uint dwRead = 261;
+				uint dwRead = tData.ciDataPktSz;
 				uint iBufSize = 300;
 				byte[] pBuff = new byte[iBufSize];
 
@@ -1059,9 +1057,9 @@ namespace GALVEFEN.RDP
 
 					// This always sends ciCmdStringSz (6) bytes, so a three-byte command like [O]
 					// goes out followed by whatever the array holds after its closing bracket.
-					iUsbStatus = SIUSBXP.SI_Write(hUsbDevice, _Cmd, (uint)tUSBCmds.ciCmdStringSz, ref uiBytesSucceed, IntPtr.Zero);
+					iUsbStatus = SIUSBXP.SI_Write(hUsbDevice, _Cmd, tUSBCmds.ciCmdStringSz, ref uiBytesSucceed, IntPtr.Zero);
 
-					if ((uiBytesSucceed != (uint)tUSBCmds.ciCmdStringSz) || (iUsbStatus != 0))
+					if ((uiBytesSucceed != tUSBCmds.ciCmdStringSz) || (iUsbStatus != 0))
 					{
 						Error = tData.eError.RequestingData;
 						sMiles = "***Error - Successfully wrote " + Convert.ToString(uiBytesSucceed) + " out of " + Convert.ToString(uiBytesReadRequest) + ".";
@@ -1091,8 +1089,7 @@ namespace GALVEFEN.RDP
 
 		public int SigStrength()
 		{
-			int iSigStreangth = 0;
-			string sTemp;
+			int iSigStrength = 0;
 
 			string sData = "                                       ";
 			string sChar = " ";
@@ -1150,14 +1147,14 @@ namespace GALVEFEN.RDP
 
 				// The digit after '['; e.g. "[7]" gives 7, and a non-digit gives -99.
 				sChar = sData.Substring(1, 1);
-				iSigStreangth = Convert.ToInt32(sChar);
+				iSigStrength = Convert.ToInt32(sChar);
 			}
 			catch (Exception )
 			{
-				iSigStreangth = -99;
+				iSigStrength = -99;
 			}
 
-			return iSigStreangth;
+			return iSigStrength;
 
 		}
 
@@ -1165,7 +1162,7 @@ namespace GALVEFEN.RDP
 		{
 			uint iBufSize = 25; //Modify this size to accomodate the largest expected packet
 
-			string sError = "                                       ";
+			string sData = "                                       ";
 			byte[] _In = new byte[iBufSize];
 			uiBytesSucceed = 0;
 			sTemp = "";
@@ -1201,8 +1198,8 @@ namespace GALVEFEN.RDP
 					Thread.Sleep(500);
 				}
 
-				sError = System.Text.Encoding.UTF7.GetString(_In);
-				sTemp = sError.Substring(0, 1);
+				sData = System.Text.Encoding.UTF7.GetString(_In);
+				sTemp = sData.Substring(0, 1);
 				if (sTemp != "[")
 				{
 					while ((_In[0] != 93) && (iUsbStatus == 0))
@@ -1228,10 +1225,10 @@ namespace GALVEFEN.RDP
 			}
 			
 			//DateTimeLng from "[07/21/2010, 12:43:11]"
-			_Date = sError.Substring(1, 10);
+			_Date = sData.Substring(1, 10);
 			// The date is characters 1 to 10 and the time 12 to 19; e.g. "[MM/DD/YYYY hh:mm:ss]"
 			// gives "MM/DD/YYYY" and "hh:mm:ss".
-			_Time = sError.Substring(12, 8);
+			_Time = sData.Substring(12, 8);
 			
 			iUsbStatus = SIUSBXP.SI_Close(hUsbDevice);
 			return 0;
