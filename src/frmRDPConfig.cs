@@ -258,11 +258,11 @@ namespace GALVEFEN.RDP
                 bIOBuf[1] = 73;
                 bIOBuf[2] = 0x5d;
 
-                // "1000".Substring(0, 4) is "1000" and "RDP1000".Substring(0, 6) is "RDP100". The
+                // cModel.Substring(0, 4) is "1000" and csAppName.Substring(0, 6) is "RDP100". The
                 // constructor blanks this label, so in factory mode a changed configuration is
                 // refused until a read has filled the label with a firmware string containing one
                 // of them.
-                if (fFactorySetup && fMadeChange && !lblFirmwareVer.Text.Contains("1000".Substring(0, 4)) && !lblFirmwareVer.Text.Contains("RDP1000".Substring(0, 6)))
+                if (fFactorySetup && fMadeChange && !lblFirmwareVer.Text.Contains(tRdpInfo.cModel.Substring(0, 4)) && !lblFirmwareVer.Text.Contains(tRdpInfo.csAppName.Substring(0, 6)))
                 {
                     MessageBox.Show("Error Production 100: You need to do a successful get from receiver first!", "GALVEFEN RDP1000 Status Box");
                     return;
@@ -605,7 +605,7 @@ namespace GALVEFEN.RDP
 
         public void GetPageZero()
         {
-            byte[] arrByte = new byte[256];
+            byte[] arrByte = new byte[tRDP1000_PageZero.ciPageSz];
             int Cntr;
 
             try
@@ -624,7 +624,7 @@ namespace GALVEFEN.RDP
 
                 // Skips input byte 0; page zero is bytes 1-256, so bInBuf must hold at least 257
                 // bytes.
-                for (Cntr = 0; Cntr < 256; Cntr++)
+                for (Cntr = 0; Cntr < tRDP1000_PageZero.ciPageSz; Cntr++)
                 {
                     arrByte[Cntr] = UsbCmds.bInBuf[Cntr + 1];
                 }
@@ -692,12 +692,12 @@ namespace GALVEFEN.RDP
         private Int32 SendUsbPageZero()
         {
             Int32 Cntr, Cntr2, iRetVal;
-            Int32 TotBytes = 6;
-            byte[] arrByte = new byte[43];
+            Int32 NumPartitions = 6;
+            byte[] arrByte = new byte[tRDP1000_PageZero.ciPartitionSz];
 
             // Sends page zero as six partitions, each framed as '[', 'p' (0x70), partition index,
             // 43 data bytes, and ']' at index 46.
-            for (Cntr2 = 0; Cntr2 < TotBytes; Cntr2++)
+            for (Cntr2 = 0; Cntr2 < NumPartitions; Cntr2++)
             {
 
                 bIOBuf[0] = 0x5b;
@@ -705,7 +705,7 @@ namespace GALVEFEN.RDP
                 bIOBuf[2] = (byte)Cntr2;
 
                 arrByte = RDP1000_PageZero.GetPartition(Cntr2);
-                for (Cntr = 0; Cntr < 43; Cntr++)
+                for (Cntr = 0; Cntr < tRDP1000_PageZero.ciPartitionSz; Cntr++)
                 {
                     bIOBuf[Cntr + 3] = arrByte[Cntr];
                 }
@@ -894,7 +894,7 @@ namespace GALVEFEN.RDP
         private void UpdateDataBase()
         {
             string sPartNum = "";
-            string sAddlData = "";
+            string sFirmwareVers = "";
 
             try
             {
@@ -911,7 +911,7 @@ namespace GALVEFEN.RDP
                 // short. The firmware text is taken from characters 22-26, and each call appends
                 // three more spaces.
                 lblFirmwareVer.Text += "   ";
-                sAddlData = lblFirmwareVer.Text.Substring(22, 5);
+                sFirmwareVers = lblFirmwareVer.Text.Substring(22, 5);
 
                 System.Data.Linq.DataContext db = new System.Data.Linq.DataContext(sConn);
 
@@ -927,7 +927,7 @@ namespace GALVEFEN.RDP
                     foreach (tRDP1000Device device in deviceQuery)
                     {
                         device.iPartNum = Convert.ToInt32(sPartNum);
-                        device.sFirmwareVers = sAddlData;
+                        device.sFirmwareVers = sFirmwareVers;
                         device.dtProductionDate = DateTime.Now.Date;
                     }
                 else
@@ -939,7 +939,7 @@ namespace GALVEFEN.RDP
 
                         newDevice.iSerialNum = iSerialNum;
                         newDevice.iPartNum = Convert.ToInt32(sPartNum);
-                        newDevice.sFirmwareVers = sAddlData;
+                        newDevice.sFirmwareVers = sFirmwareVers;
                         newDevice.sEmailAddress = frm.txtBxEmail.Text;
                         newDevice.iEmailFreq = Convert.ToInt32(frm.numUpDnEmailFreq.Value);
                         newDevice.sNotes = frm.txtNotes.Text;
