@@ -249,7 +249,7 @@ namespace GALVEFEN.RDP
                             lblBytesRecd.Text = Convert.ToString(iNumOfBytesRecd);
                             this.lblBytesRecd.Refresh();
 
-                            MessageBox.Show("Offload Complete.", "GALVEFEN RDP1000 Status Box");
+                            MessageBox.Show("Offload Complete.", tRdpInfo.csStatusBox);
                         }
                         else
                         {
@@ -279,7 +279,7 @@ namespace GALVEFEN.RDP
             }
             catch (Exception x)
             {
-                MessageBox.Show("Error OffloadData 100: " + x.Message + " Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error OffloadData 100: " + x.Message + " Miles = " + sMiles, tRdpInfo.csStatusBox);
                 // Also closes fsData.
                 bwData.Close();
             }

@@ -86,7 +86,7 @@ namespace GALVEFEN.RDP
 
             catch (Exception x)
             {
-                MessageBox.Show("Error Offload 100: " + x.Message + " Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error Offload 100: " + x.Message + " Miles = " + sMiles, tRdpInfo.csStatusBox);
             }
             finally
             {

@@ -65,7 +65,7 @@ namespace GALVEFEN.RDP
                         // status text is shown to the user.
                         if (!Xlt.Status.Contains("Done"))
                         {
-                            MessageBox.Show(Xlt.Status, "GALVEFEN RDP1000 Status Box");
+                            MessageBox.Show(Xlt.Status, tRdpInfo.csStatusBox);
                         }
                         else
                         {
@@ -78,7 +78,7 @@ namespace GALVEFEN.RDP
             }
             catch (Exception x)
             {
-                MessageBox.Show("Error ExtXlate 2100: " + x.Message, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error ExtXlate 2100: " + x.Message, tRdpInfo.csStatusBox);
             }
         }
 

@@ -264,7 +264,7 @@ namespace GALVEFEN.RDP
                 // of them.
                 if (fFactorySetup && fMadeChange && !lblFirmwareVer.Text.Contains(tRdpInfo.cModel.Substring(0, 4)) && !lblFirmwareVer.Text.Contains(tRdpInfo.csAppName.Substring(0, 6)))
                 {
-                    MessageBox.Show("Error Production 100: You need to do a successful get from receiver first!", "GALVEFEN RDP1000 Status Box");
+                    MessageBox.Show("Error Production 100: You need to do a successful get from receiver first!", tRdpInfo.csStatusBox);
                     return;
                 }
 
@@ -314,7 +314,7 @@ namespace GALVEFEN.RDP
                
                 if (iRetVal > 0)
                 {
-                    MessageBox.Show("Configuration Sent.", "GALVEFEN RDP1000 Status Box");
+                    MessageBox.Show("Configuration Sent.", tRdpInfo.csStatusBox);
 
                         // fMadeChange is read here, before being reset, to decide whether the
                         // database is written.
@@ -327,7 +327,7 @@ namespace GALVEFEN.RDP
             }
             catch (Exception f)
             {
-                MessageBox.Show("Error SendConfig 100: " + f.Message, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error SendConfig 100: " + f.Message, tRdpInfo.csStatusBox);
             }
 
             if (fFactorySetup)
@@ -558,7 +558,7 @@ namespace GALVEFEN.RDP
             }
             catch (Exception f)
             {
-                MessageBox.Show("Error GetConfig 100: " + f.Message + " Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error GetConfig 100: " + f.Message + " Miles = " + sMiles, tRdpInfo.csStatusBox);
 
                 btnOk.Visible = true;
                 this.Refresh();
@@ -570,7 +570,7 @@ namespace GALVEFEN.RDP
 
         private void GetConfig_ErrorOut()
         {
-            MessageBox.Show("Error GetConfig 110: Failed to read the configuration. Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+            MessageBox.Show("Error GetConfig 110: Failed to read the configuration. Miles = " + sMiles, tRdpInfo.csStatusBox);
             lblWaitingForNewMin.Visible = false;
         }
 
@@ -643,7 +643,7 @@ namespace GALVEFEN.RDP
             }
             catch (Exception f)
             {
-                MessageBox.Show("Error Offload 100: " + f.Message + " Miles = " + sMiles, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error Offload 100: " + f.Message + " Miles = " + sMiles, tRdpInfo.csStatusBox);
             }
 
         }
@@ -660,7 +660,7 @@ namespace GALVEFEN.RDP
             if (iRetVal > 0)
             {
                 MessageBox.Show("Error ExitTimeMode 100: Exiting the Time Mode on  the Autonomous Node was unsuccessful. Run it through a power cycle"
-                                , "GALVEFEN RDP1000 Status Box");
+                                , tRdpInfo.csStatusBox);
             }
             else
             {
@@ -682,7 +682,7 @@ namespace GALVEFEN.RDP
             {
                 MessageBox.Show("Error SendUsbConfig 100 : Wrote " + RetSize.ToString() + " of "
                                                 + "42 bytes. Application is aborting. Unplug USB cable, plug in and try again."
-                                                , "GALVEFEN RDP1000 Status Box");
+                                                , tRdpInfo.csStatusBox);
                 return -99;
             }
 
@@ -812,7 +812,7 @@ namespace GALVEFEN.RDP
             if (iRetVal > 0)
             {
                 MessageBox.Show("Error SendUsbTime 100: Exit Command was sent unsuccessfully. Application is aborting. Unplug USB cable, plug in and try again."
-                                                , "GALVEFEN RDP1000 Status Box");
+                                                , tRdpInfo.csStatusBox);
 
                 // Closes the form when the time frame cannot be sent.
                 Close();
@@ -852,7 +852,7 @@ namespace GALVEFEN.RDP
             if (iRetVal > 0)
             {
                 MessageBox.Show("Error StartTimeKeeping 100: Starting the clock read via a USB command was unsuccessful."
-                                , "GALVEFEN RDP1000 Status Box");
+                                , tRdpInfo.csStatusBox);
                 fTimeKeeping = false;
             }
             else
@@ -880,7 +880,7 @@ namespace GALVEFEN.RDP
                 // starting the first read.
                 fGetFirstConfig = false;
                 MessageBox.Show("Error StopTimeKeeping 100: Stopping the clock read via a USB command was unsuccessful."
-                                , "GALVEFEN RDP1000 Status Box");
+                                , tRdpInfo.csStatusBox);
             }
             else
             {
@@ -955,7 +955,7 @@ namespace GALVEFEN.RDP
 
             catch (Exception g)
             {
-                MessageBox.Show("Error Database update Access 100:" + g.Message, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error Database update Access 100:" + g.Message, tRdpInfo.csStatusBox);
             }
 
         }

@@ -501,7 +501,7 @@ namespace GALVEFEN.RDP
             {
                 // No message when the dialog left no port name.
                 if (formComPort.serPorts.strPortUsed != null)
-                    MessageBox.Show("Error frmRemotePC 18110 - comPortToolStripMenuItem_Click:" + ex.Message, "GALVEFEN RDP1000 Status Box");
+                    MessageBox.Show("Error frmRemotePC 18110 - comPortToolStripMenuItem_Click:" + ex.Message, tRdpInfo.csStatusBox);
             }
 
         }

@@ -32,7 +32,7 @@ namespace GALVEFEN.RDP
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Error frmSelectRdp 10 -  " + ex.Message, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error frmSelectRdp 10 -  " + ex.Message, tRdpInfo.csStatusBox);
             }
         }
 
@@ -136,7 +136,7 @@ namespace GALVEFEN.RDP
             {
                 // A failing driver call stops polling, so the message is not repeated every tick.
                 timer1.Enabled = false;
-                MessageBox.Show("Error LoadupUsbConnections 10 - Unable to read USB device list.  Check if the driver is installed. " + ex.Message, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error LoadupUsbConnections 10 - Unable to read USB device list.  Check if the driver is installed. " + ex.Message, tRdpInfo.csStatusBox);
             }
 
 
@@ -192,7 +192,7 @@ namespace GALVEFEN.RDP
 
             catch (Exception ex)
             {
-                MessageBox.Show("Error LoadupUsbConnections 15 - Miles = " + strMiles + ex.Message, "GALVEFEN RDP1000 Status Box");
+                MessageBox.Show("Error LoadupUsbConnections 15 - Miles = " + strMiles + ex.Message, tRdpInfo.csStatusBox);
             }
 
         }
