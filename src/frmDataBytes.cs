@@ -297,7 +297,7 @@ namespace GALVEFEN.RDP
             String sName;
             String strDate = "";
             
-            SaveFileDialog open = new SaveFileDialog();
+            SaveFileDialog save = new SaveFileDialog();
             
             DirectoryInfo InitialDir = new DirectoryInfo(_initialDirectory);
 
@@ -315,21 +315,21 @@ namespace GALVEFEN.RDP
                 InitialDir.Create();
             }
 
-            open.Filter = "bin files (*.bin)|*.bin|All files (*.*)|*.*";
-            open.RestoreDirectory = true;
-            open.InitialDirectory = _initialDirectory;
+            save.Filter = "bin files (*.bin)|*.bin|All files (*.*)|*.*";
+            save.RestoreDirectory = true;
+            save.InitialDirectory = _initialDirectory;
 
-            open.FileName = _initialDirectory + "RDP_" + sName + ".bin";
+            save.FileName = _initialDirectory + "RDP_" + sName + ".bin";
 
-            open.Title = "Save Offloaded Data to File";
+            save.Title = "Save Offloaded Data to File";
 
-            if (open.ShowDialog() != DialogResult.OK)
+            if (save.ShowDialog() != DialogResult.OK)
             {
                 return (null);
             }
             else
             {
-                return (open.FileName);
+                return (save.FileName);
             }
         }
 

@@ -62,21 +62,21 @@ namespace GALVEFEN.RDP
             {
                 lblRecStnNum.Visible = false;
                 numUpDnStnNum.Visible = false;
-                RdpSerPort = new SerialPort(sDefaultPort, (Int32)9600, Parity.None, 8, StopBits.One);
+                RdpSerPort = new SerialPort(sDefaultPort, 9600, Parity.None, 8, StopBits.One);
                 iIoBufPtr = 0;
             }
             else
             {
                 lblRecStnNum.Visible = true;
                 numUpDnStnNum.Visible = true;
-                bIOBuf[0] = (byte)35;
+                bIOBuf[0] = 35;
                 bIOBuf[1] = (byte)((((byte)(numUpDnStnNum.Value / 10000M)) + 48));
                 bIOBuf[2] = (byte)((((byte)((numUpDnStnNum.Value % 10000M) / 1000M)) + 48));
                 bIOBuf[3] = (byte)((((byte)((numUpDnStnNum.Value % 1000M) / 100M)) + 48));
                 bIOBuf[4] = (byte)((((byte)((numUpDnStnNum.Value % 100M) / 10M)) + 48));
                 bIOBuf[5] = (byte)((((byte)(numUpDnStnNum.Value % 10M) + 48)));
                 iIoBufPtr = 6;
-                RdpSerPort = new SerialPort(sDefaultPort, (Int32)57600, Parity.None, 8, StopBits.One);
+                RdpSerPort = new SerialPort(sDefaultPort, 57600, Parity.None, 8, StopBits.One);
             }
             //** create a key value pair data with "GALVEFEN RDP1000" in registry.
             // AllAccess: Mono refuses a combination such as Read | Write here.
@@ -434,7 +434,7 @@ namespace GALVEFEN.RDP
                             // e.g. 13000 gives "#13000". The control's Maximum of 99999 keeps
                             // every digit in 0-9. iIoBufPtr = 6 puts incoming bytes right after
                             // the header.
-                            bIOBuf[0] = (byte)35;
+                            bIOBuf[0] = 35;
                             bIOBuf[1] = (byte)((((byte)(numUpDnStnNum.Value / 10000M)) + 48));
                             bIOBuf[2] = (byte)((((byte)((numUpDnStnNum.Value % 10000M) / 1000M)) + 48));
                             bIOBuf[3] = (byte)((((byte)((numUpDnStnNum.Value % 1000M) / 100M)) + 48));
@@ -584,7 +584,7 @@ namespace GALVEFEN.RDP
         {
 
             string sFname, sFname2, sDate, sFname3;
-            string sYear = "0";
+            string sOldMonth = "0";
 
             // Dropbox:
             string sPath2 = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\Dropbox\\RDP1000_";  
@@ -618,50 +618,50 @@ namespace GALVEFEN.RDP
                     diD.Create();
 
                     // Create/check Delete Data Folders
-                    int iYear = _Cur.Month;
+                    int iMonth = _Cur.Month;
 
                     // Maps the current month to the month six back, e.g. month 3 clears folder 9
                     // and month 8 clears folder 2. Folders are named by month number only, so this
                     // keeps the current month and the five before it.
-                    switch (iYear)
+                    switch (iMonth)
                     {
-                        case 1: sYear = "\\7\\"; break;
-                        case 2: sYear = "\\8\\"; break;
-                        case 3: sYear = "\\9\\"; break;
-                        case 4: sYear = "\\10\\"; break;
-                        case 5: sYear = "\\11\\"; break;
-                        case 6: sYear = "\\12\\"; break;
-                        case 7: sYear = "\\1\\"; break;
-                        case 8: sYear = "\\2\\"; break;
-                        case 9: sYear = "\\3\\"; break;
-                        case 10: sYear = "\\4\\"; break;
-                        case 11: sYear = "\\5\\"; break;
-                        case 12: sYear = "\\6\\"; break;
+                        case 1: sOldMonth = "\\7\\"; break;
+                        case 2: sOldMonth = "\\8\\"; break;
+                        case 3: sOldMonth = "\\9\\"; break;
+                        case 4: sOldMonth = "\\10\\"; break;
+                        case 5: sOldMonth = "\\11\\"; break;
+                        case 6: sOldMonth = "\\12\\"; break;
+                        case 7: sOldMonth = "\\1\\"; break;
+                        case 8: sOldMonth = "\\2\\"; break;
+                        case 9: sOldMonth = "\\3\\"; break;
+                        case 10: sOldMonth = "\\4\\"; break;
+                        case 11: sOldMonth = "\\5\\"; break;
+                        case 12: sOldMonth = "\\6\\"; break;
                     }
 
                     //Delete the local data folder of six months ago.
-                    DirectoryInfo diY = new DirectoryInfo(sDataPath + sYear);
+                    DirectoryInfo diY = new DirectoryInfo(sDataPath + sOldMonth);
                     if (diY.Exists)
                     {
                         diY.Delete(true); //If true, to delete subdirectories and contained therein
                     }
 
                     //Delete the backup folder of six months ago.
-                    diY = new DirectoryInfo(sBackupPath + sYear);
+                    diY = new DirectoryInfo(sBackupPath + sOldMonth);
                     if (diY.Exists)
                     {
                         diY.Delete(true); //If true, to delete subdirectories and contained therein
                     }
 
                     //Delete the dropbox data folder of six months ago.
-                    diY = new DirectoryInfo(sDataPath2 + sYear);        // use dropbox
+                    diY = new DirectoryInfo(sDataPath2 + sOldMonth);        // use dropbox
                     if (diY.Exists)
                     {
                         diY.Delete(true); //If true, to delete subdirectories and contained therein
                     }
 
                     //Delete the log folder of six months ago.
-                    diY = new DirectoryInfo("c:\\Example Instruments, Inc\\GALVEFEN RDP1000\\Log\\" + sYear);
+                    diY = new DirectoryInfo("c:\\Example Instruments, Inc\\GALVEFEN RDP1000\\Log\\" + sOldMonth);
                     if (diY.Exists)
                     {
                         diY.Delete(true); //If true, to delete subdirectories and contained therein 

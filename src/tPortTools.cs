@@ -53,7 +53,7 @@ namespace GALVEFEN.RDP
             // A non-numeric stored value throws FormatException here. "4" becomes "COM4".
             PortList.iSelectedComPort = System.Convert.ToInt32(PortList.strLastPortUsed);
            
-            PortList.strPortUsed = "COM" + System.Convert.ToInt32(PortList.iSelectedComPort);
+            PortList.strPortUsed = "COM" + PortList.iSelectedComPort;
 
             return (PortList.strPortUsed);
         }
