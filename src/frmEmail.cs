@@ -14,11 +14,11 @@ namespace GALVEFEN.RDP
         {
             InitializeComponent();
 
-            RegistryKey rkApp3 = OpenSettings();
-            txtBxEmailAddress.Text = (string)rkApp3.GetValue("EmailAddress", "");
-            txtBxEmailSender.Text = (string)rkApp3.GetValue("EmailSender", "");
-            txtBxSmtpServer.Text = (string)rkApp3.GetValue("SmtpServer", "");
-            rkApp3.Close();
+            RegistryKey rkSettings = OpenSettings();
+            txtBxEmailAddress.Text = (string)rkSettings.GetValue("EmailAddress", "");
+            txtBxEmailSender.Text = (string)rkSettings.GetValue("EmailSender", "");
+            txtBxSmtpServer.Text = (string)rkSettings.GetValue("SmtpServer", "");
+            rkSettings.Close();
         }
 
         internal static RegistryKey OpenSettings()
@@ -29,11 +29,11 @@ namespace GALVEFEN.RDP
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            RegistryKey rkApp3 = OpenSettings();
-            rkApp3.SetValue("EmailAddress", txtBxEmailAddress.Text);
-            rkApp3.SetValue("EmailSender", txtBxEmailSender.Text);
-            rkApp3.SetValue("SmtpServer", txtBxSmtpServer.Text);
-            rkApp3.Close();
+            RegistryKey rkSettings = OpenSettings();
+            rkSettings.SetValue("EmailAddress", txtBxEmailAddress.Text);
+            rkSettings.SetValue("EmailSender", txtBxEmailSender.Text);
+            rkSettings.SetValue("SmtpServer", txtBxSmtpServer.Text);
+            rkSettings.Close();
             this.Close();
         }
 
